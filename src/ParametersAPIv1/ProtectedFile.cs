@@ -1,0 +1,32 @@
+using System;
+using System.Security.Cryptography;
+using System.IO;
+using System.Text;
+
+namespace LordaLor
+{
+    internal sealed class ProtectedFile
+    {
+        /// <summary>
+        /// Creates a new instance of the <see cref="ProtectedFile"/> class.
+        /// </summary>
+        public ProtectedFile()
+        {
+            RijndaelManaged rijndeal = new RijndaelManaged();
+            rijndeal.IV = new byte[16]; // IV placeholder
+            rijndeal.Key = new byte[32]; // Key placeholder
+            this.algorithm = rijndeal;
+        }
+
+        private SymmetricAlgorithm algorithm;
+        #region Decryption
+
+        public bool DecryptData(string encoded, out string decoded)
+        {
+            StreamReader result = new StreamReader(new CryptoStream(new MemoryStream(Convert.FromBase64String(encoded)), algorithm.CreateDecryptor(), CryptoStreamMode.Read), Encoding.Unicode);
+            decoded = result.ReadToEnd();
+            return true;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,7 @@
+namespace LordaLor.Scenario
+{
+    public enum StomachDistentionEnum
+    {
+        DISABLED, ENABLED, INFLATED
+    }
+}

@@ -1,0 +1,7 @@
+namespace LordaLor.Scenario
+{
+    public enum UrineFlowEnum
+    {
+        OFF, NORMAL, POLYURIA, MICTURITION
+    }
+}

@@ -1,0 +1,7 @@
+namespace LordaLor.Scenario
+{
+    public enum UterusMassageResponseEnum
+    {
+        NO_RESPONSE, CONTINOUS_FIRMING
+    }
+}
