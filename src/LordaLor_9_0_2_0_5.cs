@@ -66,6 +66,12 @@ namespace LordaLor {
         string[] Values { get; }
     }
 
+    public interface IParameterAppEvent : IParameter, IEvent {
+    }
+
+    public interface IParameterAppEventBool : IParameter, IEvent, IValue<bool> {
+    }
+
     public interface IManikin {
         bool StartDiscovery();
         void StopDiscovery();
@@ -187,6 +193,9 @@ namespace LordaLor {
         IEnumerable<E> GetEnumValues(ManikinNameEnum? manikin = null, IEnumerable<KeyValuePair<Scenario.ResponseEnum, string>> dependentResponseValues = null);
     }
 
+    public interface IParameterAppTimeList<V> : IParameter, IValueList<V> {
+    }
+
     public interface IParameterAppValue<V> : IParameter, IValue<V>, IValueChanged
         where V : IComparable<V> {
         V GetMaxValue(ManikinNameEnum? manikin = null, IEnumerable<KeyValuePair<Scenario.ResponseEnum, string>> dependentResponseValues = null);
@@ -205,6 +214,9 @@ namespace LordaLor {
     public interface IParameterModelInteger : IParameter, IValue<int>, IValueChanged {
         int MaxValue { get; }
         int MinValue { get; }
+    }
+
+    public interface IParameterModelString : IParameter, IValue<string>, IValueChanged {
     }
 
     public interface IPlugin {
@@ -246,6 +258,21 @@ namespace LordaLor {
         bool IsSubscribed { get; set; }
         event System.ComponentModel.PropertyChangedEventHandler StringValueChanged;
         event System.ComponentModel.PropertyChangedEventHandler IsSubscribedChanged;
+    }
+
+    public interface IUserDefinedVariableBool : IUserDefinedVariable, IValue<bool> {
+    }
+
+    public interface IUserDefinedVariableDouble : IUserDefinedVariable, IValue<double> {
+    }
+
+    public interface IUserDefinedVariableEnum : IUserDefinedVariable, IValue<string> {
+    }
+
+    public interface IUserDefinedVariableInteger : IUserDefinedVariable, IValue<int> {
+    }
+
+    public interface IUserDefinedVariableString : IUserDefinedVariable, IValue<string> {
     }
 
     public interface IUserDefinedVariableTimer : IUserDefinedVariable, IValue<double>, IValueChanged {
@@ -345,6 +372,12 @@ namespace LordaLor {
 }
 
 namespace LordaLor.Baseboard {
+    public class BaseboardPacket {
+        public byte ClassId { get; set; }
+        public byte MsgId { get; set; }
+        public byte[] Data { get; set; }
+    }
+
     [Flags]
     public enum BaseboardState : uint {
         EnableTestClient = 1,

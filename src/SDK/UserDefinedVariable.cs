@@ -535,4 +535,88 @@ namespace KeyVerification
   }
 
   #endregion IUserDefinedVariableEnum
+
+  #region IUserDefinedVariableTimer
+
+  /// <summary>
+  /// Concrete class that is used for IUserDefinedVariableTimer interface.
+  /// </summary>
+  internal class TimerVariable : UserDefinedVariableBase, IUserDefinedVariableTimer
+  {
+    #region IUserDefinedVariableTimer Members
+
+    public double Value
+    {
+      get
+      {
+        double value;
+        if (double.TryParse(StringValue, NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat, out value))
+        {
+          return value;
+        }
+        return 0;
+      }
+      set
+      {
+        SetStringValue(value.ToString(CultureInfo.InvariantCulture.NumberFormat), false);
+      }
+    }
+
+    public event PropertyChangedEventHandler ValueChanged;
+
+    public event PropertyChangedEventHandler IsRunningChanged;
+
+    bool m_isRunning;
+    public bool IsRunning
+    {
+      get { return m_isRunning; }
+    }
+
+    readonly CountDirectionEnum m_countDirection;
+    public CountDirectionEnum CountDirection
+    {
+      get { return m_countDirection; }
+    }
+
+    #endregion
+
+    /// <summary>
+    /// Applies the timer state reported by the server.
+    /// </summary>
+    internal void SetIsRunning(bool isRunning)
+    {
+      if (m_isRunning == isRunning)
+      {
+        return;
+      }
+      m_isRunning = isRunning;
+      if (null != IsRunningChanged)
+      {
+        IsRunningChanged(this, new PropertyChangedEventArgs("IsRunning"));
+      }
+    }
+
+    internal override void RaiseValueChanged()
+    {
+      if (null != ValueChanged)
+      {
+        ValueChanged(this, new PropertyChangedEventArgs("Value"));
+      }
+    }
+
+    public TimerVariable(
+      VariableStore implementation,
+      string name,
+      CountDirectionEnum countDirection,
+      bool isRunning,
+      string value,
+      bool isSubscibed) :
+      base(implementation, name, UserDefinedVariableTypeEnum.Timer, value, isSubscibed)
+    {
+      m_countDirection = countDirection;
+      m_isRunning = isRunning;
+    }
+  }
+
+  #endregion IUserDefinedVariableTimer
 }

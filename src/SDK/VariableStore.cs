@@ -41,7 +41,7 @@ namespace KeyVerification
           TimerVariable timer = variable as TimerVariable;
           if (timer != null)
           {
-            timer.SetSubscribed(timerState, true);
+            timer.SetIsRunning(timerState);
           }
           variable.SetSubscribed(isSubscribed, true);
           variable.SetStringValue(value, true);

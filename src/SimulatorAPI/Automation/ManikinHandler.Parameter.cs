@@ -105,7 +105,7 @@ namespace KeyVerification {
 		}
 		private void OnValueChanged(object sender, PropertyChangedEventArgs e) {
 			if (this.valueChanged != null) {
-				this.valueChanged(this, new PropertyChangedEventArgs(PropertyNames.Value));
+				this.valueChanged(this, new PropertyChangedEventArgs(PropertyNames.Literals.fq()));
 			}
 		}
 	}
@@ -152,7 +152,7 @@ namespace KeyVerification {
 		}
 		private void OnValueChanged(object sender, PropertyChangedEventArgs e) {
 			if (this.valueChanged != null) {
-				this.valueChanged(this, new PropertyChangedEventArgs(PropertyNames.Value));
+				this.valueChanged(this, new PropertyChangedEventArgs(PropertyNames.Literals.fq()));
 			}
 		}
 		/// <summary>
@@ -217,7 +217,7 @@ namespace KeyVerification {
 		}
 		private void OnValueChanged(object sender, PropertyChangedEventArgs e) {
 			if (this.valueChanged != null) {
-				this.valueChanged(this, new PropertyChangedEventArgs(PropertyNames.Value));
+				this.valueChanged(this, new PropertyChangedEventArgs(PropertyNames.Literals.fq()));
 			}
 		}
 	}
@@ -264,7 +264,7 @@ namespace KeyVerification {
 		}
 		private void OnValueChanged(object sender, PropertyChangedEventArgs e) {
 			if (this.valueChanged != null) {
-				this.valueChanged(this, new PropertyChangedEventArgs(PropertyNames.Value));
+				this.valueChanged(this, new PropertyChangedEventArgs(PropertyNames.Literals.fq()));
 			}
 		}
 	}
@@ -303,7 +303,7 @@ namespace KeyVerification {
 		}
 		private void OnTriggered(object sender, PropertyChangedEventArgs e) {
 			if (this.triggered != null) {
-				this.triggered(this, new PropertyChangedEventArgs(PropertyNames.Triggered));
+				this.triggered(this, new PropertyChangedEventArgs("Triggered"));
 			}
 		}
 		public void Trigger() {
@@ -359,7 +359,7 @@ namespace KeyVerification {
 		}
 		private void OnTriggered(object sender, PropertyChangedEventArgs e) {
 			if (this.triggered != null) {
-				this.triggered(this, new PropertyChangedEventArgs(PropertyNames.Triggered));
+				this.triggered(this, new PropertyChangedEventArgs("Triggered"));
 			}
 		}
 		private event PropertyChangedEventHandler valueChanged;
@@ -379,7 +379,7 @@ namespace KeyVerification {
 		}
 		private void OnValueChanged(object sender, PropertyChangedEventArgs e) {
 			if (this.valueChanged != null) {
-				this.valueChanged(this, new PropertyChangedEventArgs(PropertyNames.Value));
+				this.valueChanged(this, new PropertyChangedEventArgs(PropertyNames.Literals.fq()));
 			}
 		}
 		public void Trigger() {

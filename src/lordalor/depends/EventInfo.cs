@@ -49,7 +49,7 @@ namespace KeyVerification
             get { return values; }
         }
 
-        public SimulatorEvent(EventInfo info)
+        public SimulatorEvent(NetRpcLib.EventInfo info)
         {
             count = info.count;
             eventId = EncodeEventId(info.eventId);

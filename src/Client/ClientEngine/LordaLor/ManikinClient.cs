@@ -24,6 +24,8 @@ using System.Reflection;
 using System.Security.Principal;
 using System.Text;
 using System.Windows.Forms;
+using EventType = LordaLor.SessionLog.EventType;
+using VariantType = NetRpcLib.VariantType;
 
 namespace KeyVerification
 {

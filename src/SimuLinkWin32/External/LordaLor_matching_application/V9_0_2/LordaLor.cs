@@ -314,7 +314,7 @@ namespace KeyVerification
                 {
                     folder = System.Environment.ExpandEnvironmentVariables(folder);
                 }
-                string assemblyDirectory = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase);
+                string assemblyDirectory = System.IO.Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath);
                 if (assemblyDirectory.StartsWith(PropertyNames.Literals.db()))
                 {
                     assemblyDirectory = assemblyDirectory.Substring(PropertyNames.Literals.db().Length);
