@@ -87,7 +87,7 @@ namespace MDNSServices
 
         public static IMDNSService CreateService(List<string> serviceTypes)
         {
-            StandIn.Simulator.Current.ToString(); // the simulator of this machine is up before anyone looks
+            _ = StandIn.Simulator.Current; // the simulator of this machine is up before anyone looks
             Browser browser = new Browser(serviceTypes);
             lock (browsers)
             {
