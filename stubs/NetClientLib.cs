@@ -154,7 +154,14 @@ namespace NetClientLib
                 return false;
             }
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(to)));
-            File.Copy(from, to, true);
+            try
+            {
+                File.Copy(from, to, true);
+            }
+            catch (IOException) // e.g. the file is held open by another program: the transfer fails
+            {
+                return false;
+            }
             return true;
         }
 

@@ -57,6 +57,12 @@ namespace Tests
 
             manikin.TriggerEvent("Zalrevel.Event.CPR.Compressions", new[] { "30" });
             Assert.True(manikin.GetEventInfoList(new[] { "Zalrevel.Event.CPR.Compressions" })[0].FoundInScenario);
+
+            // A profile that cannot be sent (held open by another program) must not start the scenario with the copy sent before.
+            using (File.Open(profile, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            {
+                Assert.False(manikin.StartScenario(scenario, profile));
+            }
         }
 
         [Fact]

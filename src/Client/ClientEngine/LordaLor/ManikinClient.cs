@@ -1610,13 +1610,19 @@ namespace KeyVerification
             string scenName = Path.GetFileName(scenarioFilePath);
 
             string scenarioRemoteFilePath = uploadLocationKey + Path.DirectorySeparatorChar + scenName;
-            NetClientManager.sGet().uploadFileAndWait(scenarioFilePath, scenarioRemoteFilePath);
+            if (!NetClientManager.sGet().uploadFileAndWait(scenarioFilePath, scenarioRemoteFilePath))
+            {
+                return false;
+            }
             string profileName = PropertyNames.Literals.B();
             if (profilePathGiven)
             {
                 profileName = Path.GetFileName(profileFilePath);
                 string profileRemoteFilePath = uploadLocationKey + Path.DirectorySeparatorChar + profileName;
-                NetClientManager.sGet().uploadFileAndWait(profileFilePath, profileRemoteFilePath);
+                if (!NetClientManager.sGet().uploadFileAndWait(profileFilePath, profileRemoteFilePath))
+                {
+                    return false;
+                }
             }
 
             string uid = WindowsIdentity.GetCurrent().Name.ToString();
