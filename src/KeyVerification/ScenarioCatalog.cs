@@ -807,14 +807,14 @@ namespace KeyVerification
 
         private static void LoadResponses()
         {
-            responsesByKey = new Dictionary<string, Response2>();
-            responsesByEnum = new Dictionary<ResponseEnum, Response2>();
+            responsesByKey = new Dictionary<string, Response>();
+            responsesByEnum = new Dictionary<ResponseEnum, Response>();
 
             foreach (XElement xe in responseDefinitions.XPathSelectElements(PropertyNames.Literals.aw()))
             {
                 string simServerKey = xe.Attribute(PropertyNames.Literals.ar()).Value;
 
-                Response2 response = new Response2(xe);
+                Response response = new Response(xe);
                 responsesByKey.Add(simServerKey, response);
 
                 ResponseEnum responseEnum = FindResponseEnum(simServerKey).Value;
@@ -825,7 +825,7 @@ namespace KeyVerification
 
         internal static IResponse GetResponseByName(string key)
         {
-            Response2 response;
+            Response response;
             if (responsesByKey.TryGetValue(key, out response))
             {
                 return response;
@@ -836,7 +836,7 @@ namespace KeyVerification
 
         internal static IResponse GetResponse(ResponseEnum response)
         {
-            Response2 responseValue;
+            Response responseValue;
             if (responsesByEnum.TryGetValue(response, out responseValue))
             {
                 return responseValue;
@@ -908,8 +908,8 @@ namespace KeyVerification
         private static XElement eventDefinitions;
         private static Dictionary<ResponseEnum, string> responseNames;
 
-        private static Dictionary<string, Response2> responsesByKey;
-        private static Dictionary<ResponseEnum, Response2> responsesByEnum;
+        private static Dictionary<string, Response> responsesByKey;
+        private static Dictionary<ResponseEnum, Response> responsesByEnum;
 
         private static Dictionary<string, ResponseEnum> responseEnumsByName;
 

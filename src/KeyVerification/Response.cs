@@ -7,113 +7,113 @@ namespace KeyVerification {
     using System.Xml.XPath;
     using LordaLor;
     using LordaLor.Scenario;
-    internal class Response2 : IResponse {
-        private ResponseEnum jo;
-        private string jp;
-        private ResponseDataTypeEnum jq;
-        private Type jr;
-        private bool js;
-        private bool jt;
-        private List<ManikinNameEnum> ju = new List<ManikinNameEnum>();
-        private Dictionary<string, int> jv = new Dictionary<string, int>();
-        private int? jw;
-        private double? jx;
-        private string jy;
-        private string jz;
-        private bool? ka;
-        private List<ResponseEnum> kd = new List<ResponseEnum>();
-        private XElement kb;
-        private IResponseSettingsProvider kc;
-        private Dictionary<ResponseEnum, Dictionary<string, IResponseSettingsProvider>> ke;
+    internal class Response : IResponse {
+        private ResponseEnum m_idEnum;
+        private string m_idString;
+        private ResponseDataTypeEnum m_dataTypeEnum;
+        private Type m_dataType;
+        private bool m_readOnly;
+        private bool m_deprecated;
+        private List<ManikinNameEnum> m_notSupportedOn = new List<ManikinNameEnum>();
+        private Dictionary<string, int> m_enumToNumericMap = new Dictionary<string, int>();
+        private int? m_decimals;
+        private double? m_significantChange;
+        private string m_isTrendMinFor;
+        private string m_isTrendMaxFor;
+        private bool? m_canBeSetRelative;
+        private List<ResponseEnum> m_dependsOn = new List<ResponseEnum>();
+        private XElement m_xmlElement;
+        private IResponseSettingsProvider m_settingsProvider;
+        private Dictionary<ResponseEnum, Dictionary<string, IResponseSettingsProvider>> m_dependsOnMap;
         public ResponseEnum IdEnum {
-            get { return jo; }
-            private set { jo = value; }
+            get { return m_idEnum; }
+            private set { m_idEnum = value; }
         }
 
         public string IdString {
-            get { return jp; }
-            private set { jp = value; }
+            get { return m_idString; }
+            private set { m_idString = value; }
         }
 
         public ResponseDataTypeEnum DataTypeEnum {
-            get { return jq; }
-            private set { jq = value; }
+            get { return m_dataTypeEnum; }
+            private set { m_dataTypeEnum = value; }
         }
 
         public Type DataType {
-            get { return jr; }
-            private set { jr = value; }
+            get { return m_dataType; }
+            private set { m_dataType = value; }
         }
 
         public bool ReadOnly {
-            get { return js; }
-            private set { js = value; }
+            get { return m_readOnly; }
+            private set { m_readOnly = value; }
         }
 
         public bool Deprecated {
-            get { return jt; }
-            private set { jt = value; }
+            get { return m_deprecated; }
+            private set { m_deprecated = value; }
         }
 
         public IEnumerable<ManikinNameEnum> NotSupportedOn {
-            get { return ju.AsReadOnly(); }
+            get { return m_notSupportedOn.AsReadOnly(); }
         }
 
         public IEnumerable<KeyValuePair<string, int>> EnumToNumericMap {
-            get { return jv; }
+            get { return m_enumToNumericMap; }
         }
 
         public int? Decimals {
-            get { return jw; }
-            private set { jw = value; }
+            get { return m_decimals; }
+            private set { m_decimals = value; }
         }
 
         public double? SignificantChange {
-            get { return jx; }
-            private set { jx = value; }
+            get { return m_significantChange; }
+            private set { m_significantChange = value; }
         }
 
         public string IsTrendMinFor {
-            get { return jy; }
-            private set { jy = value; }
+            get { return m_isTrendMinFor; }
+            private set { m_isTrendMinFor = value; }
         }
 
         public string IsTrendMaxFor {
-            get { return jz; }
-            private set { jz = value; }
+            get { return m_isTrendMaxFor; }
+            private set { m_isTrendMaxFor = value; }
         }
 
         public bool? CanBeSetRelative {
-            get { return ka; }
-            private set { ka = value; }
+            get { return m_canBeSetRelative; }
+            private set { m_canBeSetRelative = value; }
         }
 
         public XElement GetXmlElement() {
-            return kb;
+            return m_xmlElement;
         }
 
-        private void SetXmlElement(XElement l) {
-            kb = l;
+        private void SetXmlElement(XElement element) {
+            m_xmlElement = element;
         }
 
         private IResponseSettingsProvider GetSettingsProvider() {
-            return kc;
+            return m_settingsProvider;
         }
 
-        private void SetSettingsProvider(IResponseSettingsProvider l) {
-            kc = l;
+        private void SetSettingsProvider(IResponseSettingsProvider provider) {
+            m_settingsProvider = provider;
         }
 
         public IEnumerable<ResponseEnum> DependsOn {
-            get { return kd.AsReadOnly(); }
+            get { return m_dependsOn.AsReadOnly(); }
         }
 
         private Dictionary<ResponseEnum, Dictionary<string, IResponseSettingsProvider>> GetDependsOnMap() {
-            return ke;
+            return m_dependsOnMap;
         }
 
-        private void SetDependsOnMap(Dictionary<ResponseEnum, Dictionary<string, IResponseSettingsProvider>> l) {
-            ke = l;
+        private void SetDependsOnMap(Dictionary<ResponseEnum, Dictionary<string, IResponseSettingsProvider>> map) {
+            m_dependsOnMap = map;
         }
 
         public IResponseSetting GetSettings(ManikinNameEnum? manikin, IEnumerable<KeyValuePair<ResponseEnum, string>> dependentResponseValues = null) {
@@ -122,7 +122,7 @@ namespace KeyVerification {
             if (GetDependsOnMap().Count > 0) {
                 if (dependentResponseValues != null) {
                     foreach (var kvp in GetDependsOnMap()) {
-                        var matches = dependentResponseValues.Where(l => l.Key == kvp.Key);
+                        var matches = dependentResponseValues.Where(pair => pair.Key == kvp.Key);
                         if (matches.Count() != 1) { break; }
 
                         var dict = kvp.Value;
@@ -143,15 +143,15 @@ namespace KeyVerification {
             return GetSettingsProvider().GetResponseSettings(manikin);
         }
 
-        public Response2(XElement l) {
-            if (l == null) { throw new ArgumentNullException("xmlNode should not be null"); }
+        public Response(XElement xmlNode) {
+            if (xmlNode == null) { throw new ArgumentNullException("xmlNode should not be null"); }
 
-            IdString = l.Attribute(PropertyNames.Literals.ar()).Value;
+            IdString = xmlNode.Attribute(PropertyNames.Literals.ar()).Value;
             ResponseEnum? idEnum = ScenarioCatalog.FindResponseEnum(IdString);
             if (!idEnum.HasValue) { throw new ApplicationException("Response enum value cannot be found for Response string: " + IdString); }
 
             IdEnum = idEnum.Value;
-            string type = l.Attribute("type").Value;
+            string type = xmlNode.Attribute("type").Value;
             DataTypeEnum = (ResponseDataTypeEnum)Enum.Parse(typeof (ResponseDataTypeEnum), type);
             if (type.EndsWith("Enum")) {
                 string name = typeof (BasicRhythmEnum).FullName.Replace(typeof (BasicRhythmEnum).Name, type);
@@ -168,37 +168,37 @@ namespace KeyVerification {
                 DataType = typeof (void);
             } else { throw new ManikinException(string.Format("Unsupported data type: {0}", type)); }
 
-            SetSettingsProvider(new ManikinResponseSetting(l));
-            var xAttribute = l.Attribute("readonly");
-            ReadOnly = xAttribute != null ? bool.Parse(xAttribute.Value) : false;
-            var attribute1 = l.Attribute("deprecated");
-            Deprecated = attribute1 != null ? bool.Parse(attribute1.Value) : false;
-            SetXmlElement(l);
-            jv.Clear();
-            var xElement8 = l.XPathSelectElement("EnumToNumericMap");
-            if (xElement8 != null) {
-                foreach (var xElement6 in xElement8.XPathSelectElements("Map")) {
-                    string attEnumString = xElement6.Attribute("Enum").Value;
-                    int attNumeric = int.Parse(xElement6.Attribute("Numeric").Value);
-                    jv.Add(attEnumString, attNumeric);
+            SetSettingsProvider(new ManikinResponseSetting(xmlNode));
+            var xReadOnly = xmlNode.Attribute("readonly");
+            ReadOnly = xReadOnly != null ? bool.Parse(xReadOnly.Value) : false;
+            var xDeprecated = xmlNode.Attribute("deprecated");
+            Deprecated = xDeprecated != null ? bool.Parse(xDeprecated.Value) : false;
+            SetXmlElement(xmlNode);
+            m_enumToNumericMap.Clear();
+            var xEnumToNumericMap = xmlNode.XPathSelectElement("EnumToNumericMap");
+            if (xEnumToNumericMap != null) {
+                foreach (var xMap in xEnumToNumericMap.XPathSelectElements("Map")) {
+                    string attEnumString = xMap.Attribute("Enum").Value;
+                    int attNumeric = int.Parse(xMap.Attribute("Numeric").Value);
+                    m_enumToNumericMap.Add(attEnumString, attNumeric);
                 }
             }
 
-            ju.Clear();
+            m_notSupportedOn.Clear();
             {
-                var xElement3 = l.XPathSelectElement("SupportedOn");
-                if (xElement3 != null) {
+                var xManikinList = xmlNode.XPathSelectElement("SupportedOn");
+                if (xManikinList != null) {
                     foreach (ManikinNameEnum item in Enum.GetValues(typeof (ManikinNameEnum))) {
                         if (item != ManikinNameEnum.UnknownManikin && item != ManikinNameEnum.SimMomGroup &&
-                            !ju.Contains(item)) { ju.Add(item); }
+                            !m_notSupportedOn.Contains(item)) { m_notSupportedOn.Add(item); }
                     }
 
-                    foreach (var xElement5 in xElement3.XPathSelectElements("Manikin")) {
-                        var strItem = xElement5.Attribute("id").Value;
+                    foreach (var xManikin in xManikinList.XPathSelectElements("Manikin")) {
+                        var strItem = xManikin.Attribute("id").Value;
                         List<ManikinNameEnum> value;
                         if (ScenarioCatalog.GetManikinGroups().TryGetValue(strItem, out value)) {
                             foreach (var manikin in value) {
-                                if (ju.Contains(manikin)) { ju.Remove(manikin); }
+                                if (m_notSupportedOn.Contains(manikin)) { m_notSupportedOn.Remove(manikin); }
                             }
 
                             continue;
@@ -208,18 +208,18 @@ namespace KeyVerification {
                             ManikinNameEnum manikin;
                             if (!Enum.TryParse(strItem, out manikin)) { throw new ApplicationException("Test"); }
 
-                            if (ju.Contains(manikin)) { ju.Remove(manikin); }
+                            if (m_notSupportedOn.Contains(manikin)) { m_notSupportedOn.Remove(manikin); }
                         }
                     }
                 } else {
-                    xElement3 = l.XPathSelectElement("NotSupportedOn");
-                    if (xElement3 != null) {
-                        foreach (var xElement5 in xElement3.XPathSelectElements("Manikin")) {
-                            var strItem = xElement5.Attribute("id").Value;
+                    xManikinList = xmlNode.XPathSelectElement("NotSupportedOn");
+                    if (xManikinList != null) {
+                        foreach (var xManikin in xManikinList.XPathSelectElements("Manikin")) {
+                            var strItem = xManikin.Attribute("id").Value;
                             List<ManikinNameEnum> value;
                             if (ScenarioCatalog.GetManikinGroups().TryGetValue(strItem, out value)) {
                                 foreach (ManikinNameEnum manikin in value) {
-                                    if (!ju.Contains(manikin)) { ju.Add(manikin); }
+                                    if (!m_notSupportedOn.Contains(manikin)) { m_notSupportedOn.Add(manikin); }
                                 }
 
                                 continue;
@@ -229,7 +229,7 @@ namespace KeyVerification {
                                 ManikinNameEnum manikin;
                                 if (!Enum.TryParse(strItem, out manikin)) { throw new ApplicationException("Test"); }
 
-                                if (!ju.Contains(manikin)) { ju.Add(manikin); }
+                                if (!m_notSupportedOn.Contains(manikin)) { m_notSupportedOn.Add(manikin); }
                             }
                         }
                     }
@@ -237,7 +237,7 @@ namespace KeyVerification {
 
                 SetDependsOnMap(new Dictionary<ResponseEnum, Dictionary<string, IResponseSettingsProvider>>());
                 {
-                    IEnumerable<XElement> xDependsOnResps = l.XPathSelectElements("DependsOnResponse");
+                    IEnumerable<XElement> xDependsOnResps = xmlNode.XPathSelectElements("DependsOnResponse");
                     if (xDependsOnResps != null) {
                         foreach (XElement xDependsOnResp in xDependsOnResps) {
                             ResponseEnum name = ScenarioCatalog.FindResponseEnum(xDependsOnResp.Attribute("id").Value).Value;
@@ -258,22 +258,22 @@ namespace KeyVerification {
                             throw new ManikinException(string.Format("Response '{0}' cannot depend on more than one Responses", IdString));
                         }
 
-                        kd = GetDependsOnMap().Keys.ToList();
-                        var xAtt = l.Attribute("decimals");
+                        m_dependsOn = GetDependsOnMap().Keys.ToList();
+                        var xAtt = xmlNode.Attribute("decimals");
                         if (xAtt != null) { Decimals = int.Parse(xAtt.Value); }
 
-                        xAtt = l.Attribute("significantChange");
+                        xAtt = xmlNode.Attribute("significantChange");
                         if (xAtt != null) { SignificantChange = double.Parse(xAtt.Value, CultureInfo.InvariantCulture); }
 
-                        xAtt = l.Attribute("isTrendMinFor");
+                        xAtt = xmlNode.Attribute("isTrendMinFor");
                         if (xAtt != null && !string.IsNullOrWhiteSpace(xAtt.Value)) { IsTrendMinFor = xAtt.Value; }
                         else { IsTrendMinFor = null; }
 
-                        xAtt = l.Attribute("isTrendMaxFor");
+                        xAtt = xmlNode.Attribute("isTrendMaxFor");
                         if (xAtt != null && !string.IsNullOrWhiteSpace(xAtt.Value)) { IsTrendMaxFor = xAtt.Value; }
                         else { IsTrendMaxFor = null; }
 
-                        xAtt = l.Attribute("canBeSetRelative");
+                        xAtt = xmlNode.Attribute("canBeSetRelative");
                         if (xAtt != null) { CanBeSetRelative = bool.Parse(xAtt.Value); }
                         else { CanBeSetRelative = null; }
                     }
@@ -287,49 +287,49 @@ namespace KeyVerification {
     }
 
     internal class ResponseSettingData : IResponseSetting {
-        private string kg;
-        private List<string> kh = new List<string>();
-        private NumericRange ki;
-        private XElement kj;
+        private string m_defaultValue;
+        private List<string> m_enumRange = new List<string>();
+        private NumericRange m_numericRange;
+        private XElement m_sourceElement;
         public string DefaultValue {
-            get { return kg; }
-            set { kg = value; }
+            get { return m_defaultValue; }
+            set { m_defaultValue = value; }
         }
 
         public IEnumerable<string> EnumRange {
-            get { return kh.AsReadOnly(); }
+            get { return m_enumRange.AsReadOnly(); }
         }
 
         public NumericRange NumericRange {
-            get { return ki; }
-            set { ki = value; }
+            get { return m_numericRange; }
+            set { m_numericRange = value; }
         }
 
         public XElement GetSourceElement() {
-            return kj;
+            return m_sourceElement;
         }
 
-        private void SetSourceElement(XElement l) {
-            kj = l;
+        private void SetSourceElement(XElement element) {
+            m_sourceElement = element;
         }
 
-        public ResponseSettingData(XElement l) {
-            if (l == null) { throw new ArgumentNullException("xmlNode should not be null"); }
+        public ResponseSettingData(XElement xmlNode) {
+            if (xmlNode == null) { throw new ArgumentNullException("xmlNode should not be null"); }
 
-            SetSourceElement(l);
-            DefaultValue = l.Attribute("defaultValue").Value;
-            kh.Clear();
-            var xElement = l.XPathSelectElement("EnumRange");
-            if (xElement != null) {
-                foreach (var item in xElement.XPathSelectElements("Enum")) { kh.Add(item.Value); }
+            SetSourceElement(xmlNode);
+            DefaultValue = xmlNode.Attribute("defaultValue").Value;
+            m_enumRange.Clear();
+            var xEnumRange = xmlNode.XPathSelectElement("EnumRange");
+            if (xEnumRange != null) {
+                foreach (var item in xEnumRange.XPathSelectElements("Enum")) { m_enumRange.Add(item.Value); }
             }
 
             NumericRange = null;
             {
-                var xElement6 = l.XPathSelectElement("NumericRange");
-                if (xElement6 != null) {
-                    double attMin = double.Parse(xElement6.Attribute("min").Value, CultureInfo.InvariantCulture);
-                    double attMax = double.Parse(xElement6.Attribute("max").Value, CultureInfo.InvariantCulture);
+                var xNumericRange = xmlNode.XPathSelectElement("NumericRange");
+                if (xNumericRange != null) {
+                    double attMin = double.Parse(xNumericRange.Attribute("min").Value, CultureInfo.InvariantCulture);
+                    double attMax = double.Parse(xNumericRange.Attribute("max").Value, CultureInfo.InvariantCulture);
                     NumericRange = new NumericRange(attMin, attMax);
                 }
             }
@@ -337,53 +337,52 @@ namespace KeyVerification {
     }
 
     internal class ManikinResponseSetting : IResponseSettingsProvider {
-        private Dictionary<ManikinNameEnum, IResponseSetting> kl;
-        private IResponseSetting kk;
-        private XElement km;
+        private Dictionary<ManikinNameEnum, IResponseSetting> m_manikinSpecificSettings;
+        private IResponseSetting m_defaultSetting;
+        private XElement m_xmlSource;
         private IResponseSetting GetDefaultSetting() {
-            return kk;
+            return m_defaultSetting;
         }
 
-        private void SetDefaultSetting(IResponseSetting l) {
-            kk = l;
+        private void SetDefaultSetting(IResponseSetting setting) {
+            m_defaultSetting = setting;
         }
 
         private Dictionary<ManikinNameEnum, IResponseSetting> GetManikinSpecificSettings() {
-            var l = kl;
-            return l;
+            return m_manikinSpecificSettings;
         }
 
-        private void SetManikinSpecificSettings(Dictionary<ManikinNameEnum, IResponseSetting> l) {
-            kl = l;
+        private void SetManikinSpecificSettings(Dictionary<ManikinNameEnum, IResponseSetting> settings) {
+            m_manikinSpecificSettings = settings;
         }
 
-        public IResponseSetting GetResponseSettings(ManikinNameEnum? l) {
-            IResponseSetting manikin;
-            if (l.HasValue && GetManikinSpecificSettings().TryGetValue(l.Value, out manikin)) { return manikin; }
+        public IResponseSetting GetResponseSettings(ManikinNameEnum? manikin) {
+            IResponseSetting setting;
+            if (manikin.HasValue && GetManikinSpecificSettings().TryGetValue(manikin.Value, out setting)) { return setting; }
 
             return GetDefaultSetting();
         }
 
         public XElement GetXmlSource() {
-            return km;
+            return m_xmlSource;
         }
 
-        private void SetXmlSource(XElement l) {
-            km = l;
+        private void SetXmlSource(XElement element) {
+            m_xmlSource = element;
         }
 
-        public ManikinResponseSetting(XElement l) {
-            if (l == null) { throw new ArgumentNullException("xmlNode should not be null"); }
+        public ManikinResponseSetting(XElement xmlNode) {
+            if (xmlNode == null) { throw new ArgumentNullException("xmlNode should not be null"); }
 
-            SetXmlSource(l);
+            SetXmlSource(xmlNode);
             SetDefaultSetting(null);
-            var xDefaultSetting = l.XPathSelectElement("DefaultSetting");
+            var xDefaultSetting = xmlNode.XPathSelectElement("DefaultSetting");
             if (xDefaultSetting != null) {
                 SetDefaultSetting(new ResponseSettingData(xDefaultSetting));
             } else {
-                XAttribute xUnSupported = l.Attribute("unSupported");
-                var unSupported = l.Attribute("type").Value == "Action";
-                var defaultSettings = l.XPathSelectElement("ManikinSpecificSettings/Manikin[@id='All']");
+                XAttribute xUnSupported = xmlNode.Attribute("unSupported");
+                var unSupported = xmlNode.Attribute("type").Value == "Action";
+                var defaultSettings = xmlNode.XPathSelectElement("ManikinSpecificSettings/Manikin[@id='All']");
                 if (defaultSettings == null && !unSupported) {
                     if (xUnSupported == null || xUnSupported.Value.ToLower() != "true") {
                         throw new ApplicationException(
@@ -393,7 +392,7 @@ namespace KeyVerification {
             }
 
             SetManikinSpecificSettings(new Dictionary<ManikinNameEnum, IResponseSetting>());
-            var xManikinSpecificSettings = l.XPathSelectElements("ManikinSpecificSettings/Manikin");
+            var xManikinSpecificSettings = xmlNode.XPathSelectElements("ManikinSpecificSettings/Manikin");
             if (xManikinSpecificSettings.Any()) {
                 if (GetDefaultSetting() == null) { throw new ManikinException("manikinDefaultSetting should not be null for fullsim"); }
 
