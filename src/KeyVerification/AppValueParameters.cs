@@ -267,13 +267,13 @@ namespace KeyVerification
         }
     }
 
-    internal class Defaults
+    internal class ParameterConstants
     {
-        public Defaults()
+        public ParameterConstants()
         {
         }
 
-        public static string DefaultText = PropertyNames.Literals.Dy();
+        public static string Descriptor = PropertyNames.Literals.Dy();
     }
 
     internal class StringListStore

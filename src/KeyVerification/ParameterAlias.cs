@@ -20,7 +20,7 @@ namespace KeyVerification {
 				this.paramAliasesReversed.Add(kvp.Value, kvp.Key);
 			}
 			string appParamsCfgXml;
-			new Decryptor().TryDecrypt(StringResources2.Xml, out appParamsCfgXml);
+			new Decryptor().TryDecrypt(ParameterAliasConstants.Descriptions, out appParamsCfgXml);
 
 			//and load it into doc  
 			XmlDocument doc = new XmlDocument();
@@ -50,8 +50,8 @@ namespace KeyVerification {
 			return aliasParam;
 		}
 	}
-	internal class StringResources2 {
-		public static string Xml = My.Resources.strParamAliases;
+	internal class ParameterAliasConstants {
+		public static string Descriptions = My.Resources.strParamAliases;
 	}
 	class ManikinParameterMap {
 		private Dictionary<string, string> paramAliasesDict;
@@ -64,7 +64,7 @@ namespace KeyVerification {
 			paramAliasesDict = new Dictionary<string, string>();
 			try {
 				string xmlParameters;
-				new Decryptor().TryDecrypt(Defaults.DefaultText, out xmlParameters);
+				new Decryptor().TryDecrypt(ParameterConstants.Descriptor, out xmlParameters);
 				XmlDocument parameterDescriptor = new XmlDocument();
 				StringReader sr = new StringReader(xmlParameters);
 				parameterDescriptor.Load(sr);

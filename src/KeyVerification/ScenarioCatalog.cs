@@ -345,8 +345,8 @@ namespace KeyVerification
 
             try
             {
-                responseDefinitions = LoadDefinitions(ResponseConstants.DefaultName);
-                eventDefinitions = LoadDefinitions(Bootstrap.DefaultText);
+                responseDefinitions = LoadDefinitions(ResponseConstants.Catalog);
+                eventDefinitions = LoadDefinitions(EventConstants.Catalog);
 
                 LoadManikinGroups();
                 LoadManikinValues();
@@ -892,12 +892,12 @@ namespace KeyVerification
             return !respParams.NotSupportedOn.Contains(manikin);
         }
 
-        private static XElement LoadDefinitions(string response)
+        private static XElement LoadDefinitions(string encryptedXml)
         {
             Decryptor decryptor = new Decryptor();
 
             string readValue;
-            decryptor.TryDecrypt(response, out readValue);
+            decryptor.TryDecrypt(encryptedXml, out readValue);
 
             using (StringReader streamReader = new StringReader(readValue))
             {

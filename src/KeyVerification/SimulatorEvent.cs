@@ -5,12 +5,12 @@ using System;
 
 namespace KeyVerification
 {
-    class Bootstrap
+    class EventConstants
     {
-        public Bootstrap() { 
+        public EventConstants() { 
         }
 
-        public static string DefaultText = Literals.A();
+        public static string Catalog = Literals.A();
     }
 
     class SimulatorEvent : IEventInfo
