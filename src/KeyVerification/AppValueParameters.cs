@@ -253,17 +253,17 @@ namespace KeyVerification
     {
         public static void ThrowNotFound(ParameterBase parameter)
         {
-            throw new LordaLor.ManikinException(string.Format(StringResources.LocalizedText14(), parameter.Name));
+            throw new LordaLor.ManikinException(string.Format(StringResources.WriteNotAllowed(), parameter.Name));
         }
 
         public static void ThrowWrongType(ParameterBase parameter)
         {
-            throw new LordaLor.ManikinException(string.Format(StringResources.LocalizedText7(), parameter.Name, parameter.GetType().ToString()));
+            throw new LordaLor.ManikinException(string.Format(StringResources.ValueTypeNotSupported(), parameter.Name, parameter.GetType().ToString()));
         }
 
         public static void ThrowEnumParseFailure<TEnum>(NetParamLibCS.ParameterDocValue<string> parameter)
         {
-            throw new LordaLor.ManikinException(string.Format(StringResources.LocalizedText10(), parameter.paramValue, typeof(TEnum).ToString(), ((NetParamLibCS.Parameter)parameter).Name));
+            throw new LordaLor.ManikinException(string.Format(StringResources.EnumParseFailed(), parameter.paramValue, typeof(TEnum).ToString(), ((NetParamLibCS.Parameter)parameter).Name));
         }
     }
 
@@ -347,7 +347,7 @@ namespace KeyVerification
             catch (System.Exception ex)
             {
                 enabled = false;
-                throw new LordaLor.ManikinException(StringResources.LocalizedText13(), ex);
+                throw new LordaLor.ManikinException(StringResources.UsageLogUnavailable(), ex);
             }
         }
 
@@ -384,7 +384,7 @@ namespace KeyVerification
             }
             catch (System.Exception ex)
             {
-                throw new LordaLor.ManikinException(StringResources.LocalizedText13(), ex);
+                throw new LordaLor.ManikinException(StringResources.UsageLogUnavailable(), ex);
             }
         }
 

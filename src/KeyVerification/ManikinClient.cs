@@ -573,7 +573,7 @@ namespace KeyVerification
                     var x = ParameterMaker.sGet().createServerMirrorParameter(scenarioClientName, PropertyNames.Literals.fa(), NetParamLibCS.ParameterType.VARIABLE) as ParameterVariableEnum;
                     if (x == null)
                     {
-                        throw new ManikinException(StringResources.LocalizedText9());
+                        throw new ManikinException(StringResources.ModelVariableListUnavailable());
                     }
                     m_constructedParameters.Add(PropertyNames.Literals.fa(), x);
                     List<string> initializeModelParameterList = new List<string>(x.GetEnumNames());
@@ -582,7 +582,7 @@ namespace KeyVerification
                 }
                 catch (Exception) 
                 {
-                    throw new ManikinException(StringResources.LocalizedText9());
+                    throw new ManikinException(StringResources.ModelVariableListUnavailable());
                 }
             }
             return m_dataTypeVaribleEnum.Contains(name);
@@ -655,7 +655,7 @@ namespace KeyVerification
                     }
                     if (!explicit_access_override) // the name is not permitted in any way.
                     {
-                        throw new ManikinException(String.Format(StringResources.LocalizedText6(), name));
+                        throw new ManikinException(String.Format(StringResources.ParameterNotPermitted(), name));
                     }
                 }
                 string parameterPathName = m_parameterPermissioning.Translate(name); // locate the internal full name of the parameter
@@ -676,7 +676,7 @@ namespace KeyVerification
             T result = parameter as T;
             if (result == null)
             {
-                throw new ManikinException(String.Format(StringResources.LocalizedText1(), name, parameter.GetType(), typeof(T)));
+                throw new ManikinException(String.Format(StringResources.ParameterTypeMismatch(), name, parameter.GetType(), typeof(T)));
             }
 
             m_requestedParameterNames.Add(name);
@@ -804,7 +804,7 @@ namespace KeyVerification
             Type type = ScenarioCatalog.GetEnumTypeForName(name);
             if (typeof(E) != type)
             {
-                throw new ManikinException(String.Format(StringResources.LocalizedText2(), name, type, typeof(E)));
+                throw new ManikinException(String.Format(StringResources.EnumTypeMismatch(), name, type, typeof(E)));
             }
 
             return new EnumParameter<E>(name, GetAbstractTypedParameter<ParameterDocValue<string>>(name, false));
@@ -1423,7 +1423,7 @@ namespace KeyVerification
             }
             catch (System.Security.SecurityException) // The server refused the connection of another client
             {
-                MessageBox.Show(StringResources.LocalizedText8(), StringResources.LocalizedText5(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(StringResources.ConnectionRefused(), StringResources.MessageCaption(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
             m_connectionLostCallback = lostConnection;
             NetClientManager.sGet().SetOnReconnectCallback(connectExitEventHandler);
@@ -1925,7 +1925,7 @@ namespace KeyVerification
 
         private void newerDllRequired()
         {
-            MessageBox.Show(StringResources.LocalizedText3(), StringResources.LocalizedText5(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(StringResources.ClientLibraryTooOld(), StringResources.MessageCaption(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         }
 
         private void EventViewChanged_ValueChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
