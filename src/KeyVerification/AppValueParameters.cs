@@ -251,7 +251,7 @@ namespace KeyVerification
 
     internal class ParameterErrors
     {
-        public static void ThrowNotFound(ParameterBase parameter)
+        public static void ThrowWriteNotAllowed(ParameterBase parameter)
         {
             throw new LordaLor.ManikinException(string.Format(StringResources.WriteNotAllowed(), parameter.Name));
         }

@@ -39,7 +39,7 @@ namespace KeyVerification {
 		}
 		protected void EnsureWritable() {
 			if (!this.CanWrite) {
-				ParameterErrors.ThrowNotFound(this);
+				ParameterErrors.ThrowWriteNotAllowed(this);
 			}
 		}
 		public Type BaseType {
