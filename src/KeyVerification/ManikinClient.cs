@@ -35,12 +35,12 @@ namespace KeyVerification
         /// <summary>
         /// The external listeners registered on EventViewChanged.
         /// </summary>
-        private event System.Action EventViewChanged_nullable;
+        private event System.Action m_eventViewChanged;
 
         /// <summary>
         /// The variable that will host the handle to the AppEvent signalling a changed event view.
         /// </summary>
-        private IParameterAppValue<int> EventViewChanged_nullable_cps = null;
+        private IParameterAppValue<int> m_eventViewChangedParameter = null;
 
         /// <summary>
         /// Event occurring whenever the event view have been modified (e.g. a drug have been administered or end-cpr triggered)
@@ -50,32 +50,32 @@ namespace KeyVerification
             add // when someone registers on us.
             {
                 // Subscribe to the parameter only the first time someone registers.
-                if (this.EventViewChanged_nullable_cps == null)
+                if (this.m_eventViewChangedParameter == null)
                 {
-                    this.EventViewChanged_nullable_cps = GetParameterAppValue<int>(PropertyNames.Literals.Fs());
-                    if (this.EventViewChanged_nullable_cps == null)
+                    this.m_eventViewChangedParameter = GetParameterAppValue<int>(PropertyNames.Literals.Fs());
+                    if (this.m_eventViewChangedParameter == null)
                     {
                         throw new ManikinException(PropertyNames.Literals.FT());
                     }
-                    this.EventViewChanged_nullable_cps.ValueChanged += EventViewChanged_ValueChanged;
+                    this.m_eventViewChangedParameter.ValueChanged += EventViewChanged_ValueChanged;
                 }
-                this.EventViewChanged_nullable += value; // Add the external client subscription
+                this.m_eventViewChanged += value; // Add the external client subscription
             }
             remove
             {
-                this.EventViewChanged_nullable -= value;
+                this.m_eventViewChanged -= value;
             }
         }
 
         /// <summary>
         /// The external listeners registered on EventViewTimeChanged.
         /// </summary>
-        private event System.Action EventViewTimeChanged_nullable;
+        private event System.Action m_eventViewTimeChanged;
 
         /// <summary>
         /// The variable that will host the handle to the AppEvent from the baseboard (with timestamp).
         /// </summary>
-        private IParameterAppValue<int> EventViewTimeChanged_nullable_cps = null;
+        private IParameterAppValue<int> m_eventViewTimeChangedParameter = null;
 
         /// <summary>
         /// Event occurring when the time of the event view have been modified (e.g. a drug have been administered or end-cpr triggered)
@@ -85,20 +85,20 @@ namespace KeyVerification
             add // when someone registers on us.
             {
                 // Subscribe to the parameter only the first time someone registers.
-                if (this.EventViewTimeChanged_nullable_cps == null)
+                if (this.m_eventViewTimeChangedParameter == null)
                 {
-                    this.EventViewTimeChanged_nullable_cps = GetParameterAppValue<int>(PropertyNames.Literals.Ft());
-                    if (this.EventViewTimeChanged_nullable_cps == null)
+                    this.m_eventViewTimeChangedParameter = GetParameterAppValue<int>(PropertyNames.Literals.Ft());
+                    if (this.m_eventViewTimeChangedParameter == null)
                     {
                         throw new ManikinException(PropertyNames.Literals.FU());
                     }
-                    this.EventViewTimeChanged_nullable_cps.ValueChanged += this.EventViewTimeChanged_ValueChanged;
+                    this.m_eventViewTimeChangedParameter.ValueChanged += this.EventViewTimeChanged_ValueChanged;
                 }
-                this.EventViewTimeChanged_nullable += value; // Add the external client subscription
+                this.m_eventViewTimeChanged += value; // Add the external client subscription
             }
             remove
             {
-                this.EventViewTimeChanged_nullable -= value;
+                this.m_eventViewTimeChanged -= value;
             }
         }
 
@@ -221,7 +221,7 @@ namespace KeyVerification
         /// </summary>
         /// <param name="text">The actual text to be included</param>
         /// <param name="keyValueList">An array of key/value pairs that are included as arguments of the log comment.</param>
-        private void ILoggingApi_addComment_private(string text, IEnumerable<KeyValuePair<string, string>> keyValueList)
+        private void logComment(string text, IEnumerable<KeyValuePair<string, string>> keyValueList)
         {
             List<LogArgument> logArguments = new List<LogArgument>();
             if (keyValueList != null)
@@ -247,7 +247,7 @@ namespace KeyVerification
         {
             List<KeyValuePair<string, string>> attrs = new List<KeyValuePair<string, string>>();
             attrs.Add(new KeyValuePair<string,string>(typeof(CorrectnessEnum).Name, correctness.ToString()));
-            ILoggingApi_addComment_private(text, attrs);
+            logComment(text, attrs);
         }
 
         /// <summary>
@@ -497,7 +497,7 @@ namespace KeyVerification
             m_ownCustomerID = ownCustomerId;
             m_use_license_key = useLicenseKey;
             m_parameterPermissioning = new ManikinParameterMap();
-            m_interfaceModelInfo = new StringTable(m_parameterPermissioning.GetNameMap());
+            m_parameterDescriptions = new StringTable(m_parameterPermissioning.GetNameMap());
             m_runWindowsClientControlExtension = runWindowsClientControlExtension;
             m_requestedParameterNames = new StringListStore();
 
@@ -562,11 +562,11 @@ namespace KeyVerification
         }
 
 
-        private List<string> m_dataTypeVaribleEnum = null;
+        private List<string> m_modelVariableNames = null;
 
         private bool isModelParameter(string name)
         {
-            if (m_dataTypeVaribleEnum == null)
+            if (m_modelVariableNames == null)
             {
                 try
                 {
@@ -578,14 +578,14 @@ namespace KeyVerification
                     m_constructedParameters.Add(PropertyNames.Literals.fa(), x);
                     List<string> initializeModelParameterList = new List<string>(x.GetEnumNames());
                     initializeModelParameterList.Remove(PropertyNames.Literals.fa());
-                    m_dataTypeVaribleEnum = initializeModelParameterList;
+                    m_modelVariableNames = initializeModelParameterList;
                 }
                 catch (Exception) 
                 {
                     throw new ManikinException(StringResources.ModelVariableListUnavailable());
                 }
             }
-            return m_dataTypeVaribleEnum.Contains(name);
+            return m_modelVariableNames.Contains(name);
         }
 
         /// <summary>
@@ -718,7 +718,7 @@ namespace KeyVerification
         /// <returns>A parameter interface for interfacing the simulator engines mapped variable.</returns>
         public IParameterModelDouble GetParameterModelDouble(string name)
         {
-            return new DoubleParameterModel(name, GetAbstractTypedParameter<ParameterVariableDouble>(name, true), m_interfaceModelInfo.Lookup(name));
+            return new DoubleParameterModel(name, GetAbstractTypedParameter<ParameterVariableDouble>(name, true), m_parameterDescriptions.Lookup(name));
         }
 
         /// <summary>
@@ -728,7 +728,7 @@ namespace KeyVerification
         /// <returns>A parameter interface for interfacing the simulator engines mapped variable.</returns>
         public IParameterModelEnum GetParameterModelEnum(string name)
         {
-            return new EnumParameterModel(name, GetAbstractTypedParameter<ParameterVariableEnum>(name, true), m_interfaceModelInfo.Lookup(name));
+            return new EnumParameterModel(name, GetAbstractTypedParameter<ParameterVariableEnum>(name, true), m_parameterDescriptions.Lookup(name));
         }
 
         /// <summary>
@@ -738,7 +738,7 @@ namespace KeyVerification
         /// <returns>A parameter interface for interfacing the simulator engines mapped variable.</returns>
         public IParameterModelInteger GetParameterModelInteger(string name)
         {
-            return new IntegerParameterModel(name, GetAbstractTypedParameter<ParameterVariableInteger>(name, true), m_interfaceModelInfo.Lookup(name));
+            return new IntegerParameterModel(name, GetAbstractTypedParameter<ParameterVariableInteger>(name, true), m_parameterDescriptions.Lookup(name));
         }
 
         /// <summary>
@@ -748,7 +748,7 @@ namespace KeyVerification
         /// <returns>A parameter interface for interfacing the simulator engines mapped variable.</returns>
         public IParameterModelString GetParameterModelString(string name)
         {
-            return new StringParameterModel(name, GetAbstractTypedParameter<ParameterVariableString>(name, true), m_interfaceModelInfo.Lookup(name));
+            return new StringParameterModel(name, GetAbstractTypedParameter<ParameterVariableString>(name, true), m_parameterDescriptions.Lookup(name));
         }
 
         /// <summary>
@@ -830,28 +830,28 @@ namespace KeyVerification
                 {
                     if (parameter_mirror_top as ParameterVariableDouble != null)
                     {
-                        result = new DoubleParameterModel(name, parameter_mirror_top as ParameterVariableDouble, m_interfaceModelInfo.Lookup(name));
+                        result = new DoubleParameterModel(name, parameter_mirror_top as ParameterVariableDouble, m_parameterDescriptions.Lookup(name));
                     }
                 }
                 else if (actualDataType == VariantType.VT_TYPE_ENUM)
                 {
                     if (parameter_mirror_top as ParameterVariableEnum != null)
                     {
-                        result = new EnumParameterModel(name, parameter_mirror_top as ParameterVariableEnum, m_interfaceModelInfo.Lookup(name));
+                        result = new EnumParameterModel(name, parameter_mirror_top as ParameterVariableEnum, m_parameterDescriptions.Lookup(name));
                     }
                 }
                 else if (actualDataType == VariantType.VT_TYPE_INT)
                 {
                     if (parameter_mirror_top as ParameterVariableInteger != null)
                     {
-                        result = new IntegerParameterModel(name, parameter_mirror_top as ParameterVariableInteger, m_interfaceModelInfo.Lookup(name));
+                        result = new IntegerParameterModel(name, parameter_mirror_top as ParameterVariableInteger, m_parameterDescriptions.Lookup(name));
                     }
                 }
                 else if (actualDataType == VariantType.VT_TYPE_STRING)
                 {
                     if (parameter_mirror_top as ParameterVariableString != null)
                     {
-                        result = new StringParameterModel(name, parameter_mirror_top as ParameterVariableString, m_interfaceModelInfo.Lookup(name));
+                        result = new StringParameterModel(name, parameter_mirror_top as ParameterVariableString, m_parameterDescriptions.Lookup(name));
                     }
                 }
             }
@@ -1060,7 +1060,7 @@ namespace KeyVerification
         /// <returns>List of the currently registered SimulatorAPI clients</returns>
         public string[] GetClientList()
         {
-            if (!checkCanRunIndeedManikinClient())
+            if (!isClientLibraryRecentEnough())
             {
                 this.newerDllRequired();
                 return new string[] { };
@@ -1314,7 +1314,7 @@ namespace KeyVerification
         /// <returns>An IEnumerable containing an indexed list of ManikinInfos.</returns>
         public IEnumerable<ManikinInfo> GetDiscoveryList()
         {
-            if (!checkCanRunIndeedManikinClient())
+            if (!isClientLibraryRecentEnough())
             {
                 this.newerDllRequired();
                 return new List<ManikinInfo>();
@@ -1403,7 +1403,7 @@ namespace KeyVerification
         /// <returns>True is successfully connected, false if not.</returns>
         public bool Connect(string server, Action<bool> lostConnection)
         {
-            if (!this.checkCanRunIndeedManikinClient())
+            if (!this.isClientLibraryRecentEnough())
             {
                 this.newerDllRequired();
                 return false;
@@ -1464,12 +1464,12 @@ namespace KeyVerification
         /// </summary>
         public void ProcessDataFromServer()
         {
-            NetClientManager m_nm = NetClientManager.sGet();
-            if (m_nm == null)
+            NetClientManager manager = NetClientManager.sGet();
+            if (manager == null)
             {
                 return;
             }
-            m_nm.processBufferedData(null, null);
+            manager.processBufferedData(null, null);
         }
 
         /// <summary>
@@ -1568,7 +1568,7 @@ namespace KeyVerification
         /// <exception cref="ManikinException">Exception thrown on fail cases.</exception>
         public bool StartScenario(string scenarioFilePath, string profileFilePath)
         {
-            ConnectionWaiter synchronous_rc = new ConnectionWaiter();
+            TriggerWaiter scenarioStarted = new TriggerWaiter();
 
 
             if (scenarioFilePath == null || scenarioFilePath.Length == 0)
@@ -1633,22 +1633,22 @@ namespace KeyVerification
 
             string computer_name = HostNameInfo.GetActualComputerName() + PropertyNames.Literals.fd() + Process.GetCurrentProcess().Id.ToString();
 
-            IParameterAppEvent evnt = GetParameterAppEvent(PropertyNames.Literals.fP());
-            synchronous_rc.Signal = new System.Threading.AutoResetEvent(false);
+            IParameterAppEvent scenarioStartedEvent = GetParameterAppEvent(PropertyNames.Literals.fP());
+            scenarioStarted.Signal = new System.Threading.AutoResetEvent(false);
 
             int status = NetClientManager.sGet().startScenario(scenName, uid, profileName, computer_name);
             if (status == (int)ScenarioStartResult.Started)
             {
-                System.ComponentModel.PropertyChangedEventHandler target = new System.ComponentModel.PropertyChangedEventHandler(synchronous_rc.OnParameterTriggered);
-                evnt.Triggered += target;
-                synchronous_rc.Signal.WaitOne(ScenarioStartTimeoutMs);
-                evnt.Triggered -= target;
+                System.ComponentModel.PropertyChangedEventHandler target = new System.ComponentModel.PropertyChangedEventHandler(scenarioStarted.OnParameterTriggered);
+                scenarioStartedEvent.Triggered += target;
+                scenarioStarted.Signal.WaitOne(ScenarioStartTimeoutMs);
+                scenarioStartedEvent.Triggered -= target;
             }
 
             return status == (int)ScenarioStartResult.Started;
         }
 
-        private StringTable m_interfaceModelInfo = null;
+        private StringTable m_parameterDescriptions = null;
 
         /// <summary>
         /// Enumerate known user defined variables
@@ -1909,7 +1909,7 @@ namespace KeyVerification
         /// <summary>
         /// Checks once whether the client library is recent enough.
         /// </summary>
-        private bool checkCanRunIndeedManikinClient()
+        private bool isClientLibraryRecentEnough()
         {
             if (m_dllVersionChecked)
             {
@@ -1930,24 +1930,24 @@ namespace KeyVerification
 
         private void EventViewChanged_ValueChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            if (EventViewChanged_nullable_cps.Value != -1 && EventViewChanged_nullable != null)
+            if (m_eventViewChangedParameter.Value != -1 && m_eventViewChanged != null)
             {
-                EventViewChanged_nullable();
+                m_eventViewChanged();
             }
         }
 
         private void EventViewTimeChanged_ValueChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            if (EventViewTimeChanged_nullable != null)
+            if (m_eventViewTimeChanged != null)
             {
-                EventViewTimeChanged_nullable();
+                m_eventViewTimeChanged();
             }
         }
 
         /// <summary>
         /// Signals when the awaited parameter has been triggered.
         /// </summary>
-        private sealed class ConnectionWaiter
+        private sealed class TriggerWaiter
         {
             public System.Threading.AutoResetEvent Signal;
 
