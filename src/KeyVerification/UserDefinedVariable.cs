@@ -35,26 +35,26 @@ namespace KeyVerification
     {
       add
       {
-        PropertyChangedEventHandler analysisMethod;
-        PropertyChangedEventHandler oldAnalysisMethod = m_stringValueChanged;
+        PropertyChangedEventHandler expected;
+        PropertyChangedEventHandler observed = m_stringValueChanged;
         do
         {
-          analysisMethod = oldAnalysisMethod; // just for readability
-          PropertyChangedEventHandler analysMny = System.Delegate.Combine(analysisMethod, value) as PropertyChangedEventHandler;
-          oldAnalysisMethod = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_stringValueChanged, analysMny, analysisMethod);
-        } while (oldAnalysisMethod != analysisMethod); // ensures we get thread-safety
+          expected = observed; // just for readability
+          PropertyChangedEventHandler updated = System.Delegate.Combine(expected, value) as PropertyChangedEventHandler;
+          observed = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_stringValueChanged, updated, expected);
+        } while (observed != expected); // ensures we get thread-safety
       }
 
       remove
       {
-        PropertyChangedEventHandler analysisMethod;
-        PropertyChangedEventHandler oldAnalysisMethod = m_stringValueChanged;
+        PropertyChangedEventHandler expected;
+        PropertyChangedEventHandler observed = m_stringValueChanged;
         do
         {
-          analysisMethod = oldAnalysisMethod; // just for readability
-          PropertyChangedEventHandler analysMny = System.Delegate.Remove(analysisMethod, value) as PropertyChangedEventHandler;
-          oldAnalysisMethod = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_stringValueChanged, analysMny, analysisMethod);
-        } while (oldAnalysisMethod != analysisMethod); // ensures we get thread-safety
+          expected = observed; // just for readability
+          PropertyChangedEventHandler updated = System.Delegate.Remove(expected, value) as PropertyChangedEventHandler;
+          observed = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_stringValueChanged, updated, expected);
+        } while (observed != expected); // ensures we get thread-safety
       }
     }
 
@@ -103,26 +103,26 @@ namespace KeyVerification
     {
       add
       {
-        PropertyChangedEventHandler analysisMethod;
-        PropertyChangedEventHandler oldAnalysisMethod = m_isSubscribedChanged;
+        PropertyChangedEventHandler expected;
+        PropertyChangedEventHandler observed = m_isSubscribedChanged;
         do
         {
-          analysisMethod = oldAnalysisMethod; // just for readability
-          PropertyChangedEventHandler analysMny = System.Delegate.Combine(analysisMethod, value) as PropertyChangedEventHandler;
-          oldAnalysisMethod = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_isSubscribedChanged, analysMny, analysisMethod);
-        } while (oldAnalysisMethod != analysisMethod); // ensures we get thread-safety
+          expected = observed; // just for readability
+          PropertyChangedEventHandler updated = System.Delegate.Combine(expected, value) as PropertyChangedEventHandler;
+          observed = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_isSubscribedChanged, updated, expected);
+        } while (observed != expected); // ensures we get thread-safety
       }
 
       remove
       {
-        PropertyChangedEventHandler analysisMethod;
-        PropertyChangedEventHandler oldAnalysisMethod = m_isSubscribedChanged;
+        PropertyChangedEventHandler expected;
+        PropertyChangedEventHandler observed = m_isSubscribedChanged;
         do
         {
-          analysisMethod = oldAnalysisMethod; // just for readability
-          PropertyChangedEventHandler analysMny = System.Delegate.Remove(analysisMethod, value) as PropertyChangedEventHandler;
-          oldAnalysisMethod = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_isSubscribedChanged, analysMny, analysisMethod);
-        } while (oldAnalysisMethod != analysisMethod); // ensures we get thread-safety
+          expected = observed; // just for readability
+          PropertyChangedEventHandler updated = System.Delegate.Remove(expected, value) as PropertyChangedEventHandler;
+          observed = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_isSubscribedChanged, updated, expected);
+        } while (observed != expected); // ensures we get thread-safety
       }
     }
 
@@ -154,13 +154,13 @@ namespace KeyVerification
     /// </summary>
     internal abstract void RaiseValueChanged();
 
-    public UserDefinedVariableBase(VariableStore implementation, string name, UserDefinedVariableTypeEnum type, string value, bool isSubscibed)
+    public UserDefinedVariableBase(VariableStore implementation, string name, UserDefinedVariableTypeEnum type, string value, bool isSubscribed)
     {
       m_name = name;
       m_type = type;
       manager = implementation;
       m_stringValue = value;
-      m_isSubscribed = isSubscibed;
+      m_isSubscribed = isSubscribed;
     }
 
     #region IUserDefinedVariable Members
@@ -209,26 +209,26 @@ namespace KeyVerification
     {
       add
       {
-        PropertyChangedEventHandler analysisMethod;
-        PropertyChangedEventHandler oldAnalysisMethod = m_ValueChanged;
+        PropertyChangedEventHandler expected;
+        PropertyChangedEventHandler observed = m_ValueChanged;
         do
         {
-          analysisMethod = oldAnalysisMethod; // just for readability
-          PropertyChangedEventHandler analysMny = System.Delegate.Combine(analysisMethod, value) as PropertyChangedEventHandler;
-          oldAnalysisMethod = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_ValueChanged, analysMny, analysisMethod);
-        } while (oldAnalysisMethod != analysisMethod); // ensures we get thread-safety
+          expected = observed; // just for readability
+          PropertyChangedEventHandler updated = System.Delegate.Combine(expected, value) as PropertyChangedEventHandler;
+          observed = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_ValueChanged, updated, expected);
+        } while (observed != expected); // ensures we get thread-safety
       }
 
       remove
       {
-        PropertyChangedEventHandler analysisMethod;
-        PropertyChangedEventHandler oldAnalysisMethod = m_ValueChanged;
+        PropertyChangedEventHandler expected;
+        PropertyChangedEventHandler observed = m_ValueChanged;
         do
         {
-          analysisMethod = oldAnalysisMethod; // just for readability
-          PropertyChangedEventHandler analysMny = System.Delegate.Remove(analysisMethod, value) as PropertyChangedEventHandler;
-          oldAnalysisMethod = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_ValueChanged, analysMny, analysisMethod);
-        } while (oldAnalysisMethod != analysisMethod); // ensures we get thread-safety
+          expected = observed; // just for readability
+          PropertyChangedEventHandler updated = System.Delegate.Remove(expected, value) as PropertyChangedEventHandler;
+          observed = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_ValueChanged, updated, expected);
+        } while (observed != expected); // ensures we get thread-safety
       }
     }
 
@@ -243,8 +243,8 @@ namespace KeyVerification
     }
 
     public DoubleVariable(
-      VariableStore implementation, string name, string value, bool isSubscibed) :
-      base(implementation, name, UserDefinedVariableTypeEnum.Double, value, isSubscibed)
+      VariableStore implementation, string name, string value, bool isSubscribed) :
+      base(implementation, name, UserDefinedVariableTypeEnum.Double, value, isSubscribed)
     {
       
     }
@@ -284,26 +284,26 @@ namespace KeyVerification
     {
       add
       {
-        PropertyChangedEventHandler analysisMethod;
-        PropertyChangedEventHandler oldAnalysisMethod = m_ValueChanged;
+        PropertyChangedEventHandler expected;
+        PropertyChangedEventHandler observed = m_ValueChanged;
         do
         {
-          analysisMethod = oldAnalysisMethod; // just for readability
-          PropertyChangedEventHandler analysMny = System.Delegate.Combine(analysisMethod, value) as PropertyChangedEventHandler;
-          oldAnalysisMethod = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_ValueChanged, analysMny, analysisMethod);
-        } while (oldAnalysisMethod != analysisMethod); // ensures we get thread-safety
+          expected = observed; // just for readability
+          PropertyChangedEventHandler updated = System.Delegate.Combine(expected, value) as PropertyChangedEventHandler;
+          observed = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_ValueChanged, updated, expected);
+        } while (observed != expected); // ensures we get thread-safety
       }
 
       remove
       {
-        PropertyChangedEventHandler analysisMethod;
-        PropertyChangedEventHandler oldAnalysisMethod = m_ValueChanged;
+        PropertyChangedEventHandler expected;
+        PropertyChangedEventHandler observed = m_ValueChanged;
         do
         {
-          analysisMethod = oldAnalysisMethod; // just for readability
-          PropertyChangedEventHandler analysMny = System.Delegate.Remove(analysisMethod, value) as PropertyChangedEventHandler;
-          oldAnalysisMethod = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_ValueChanged, analysMny, analysisMethod);
-        } while (oldAnalysisMethod != analysisMethod); // ensures we get thread-safety
+          expected = observed; // just for readability
+          PropertyChangedEventHandler updated = System.Delegate.Remove(expected, value) as PropertyChangedEventHandler;
+          observed = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_ValueChanged, updated, expected);
+        } while (observed != expected); // ensures we get thread-safety
       }
     }
 
@@ -318,8 +318,8 @@ namespace KeyVerification
       }
     }
 
-    public BoolVariable(VariableStore implementation, string name, string value, bool isSubscibed) :
-      base(implementation, name, UserDefinedVariableTypeEnum.Bool, value, isSubscibed)
+    public BoolVariable(VariableStore implementation, string name, string value, bool isSubscribed) :
+      base(implementation, name, UserDefinedVariableTypeEnum.Bool, value, isSubscribed)
     {
 
     }
@@ -359,26 +359,26 @@ namespace KeyVerification
     {
       add
       {
-        PropertyChangedEventHandler analysisMethod;
-        PropertyChangedEventHandler oldAnalysisMethod = m_ValueChanged;
+        PropertyChangedEventHandler expected;
+        PropertyChangedEventHandler observed = m_ValueChanged;
         do
         {
-          analysisMethod = oldAnalysisMethod; // just for readability
-          PropertyChangedEventHandler analysMny = System.Delegate.Combine(analysisMethod, value) as PropertyChangedEventHandler;
-          oldAnalysisMethod = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_ValueChanged, analysMny, analysisMethod);
-        } while (oldAnalysisMethod != analysisMethod); // ensures we get thread-safety
+          expected = observed; // just for readability
+          PropertyChangedEventHandler updated = System.Delegate.Combine(expected, value) as PropertyChangedEventHandler;
+          observed = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_ValueChanged, updated, expected);
+        } while (observed != expected); // ensures we get thread-safety
       }
 
       remove
       {
-        PropertyChangedEventHandler analysisMethod;
-        PropertyChangedEventHandler oldAnalysisMethod = m_ValueChanged;
+        PropertyChangedEventHandler expected;
+        PropertyChangedEventHandler observed = m_ValueChanged;
         do
         {
-          analysisMethod = oldAnalysisMethod; // just for readability
-          PropertyChangedEventHandler analysMny = System.Delegate.Remove(analysisMethod, value) as PropertyChangedEventHandler;
-          oldAnalysisMethod = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_ValueChanged, analysMny, analysisMethod);
-        } while (oldAnalysisMethod != analysisMethod); // ensures we get thread-safety
+          expected = observed; // just for readability
+          PropertyChangedEventHandler updated = System.Delegate.Remove(expected, value) as PropertyChangedEventHandler;
+          observed = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_ValueChanged, updated, expected);
+        } while (observed != expected); // ensures we get thread-safety
       }
     }
 
@@ -396,8 +396,8 @@ namespace KeyVerification
       VariableStore implementation, 
       string name, 
       string value, 
-      bool isSubscibed) :
-      base(implementation, name, UserDefinedVariableTypeEnum.Integer, value, isSubscibed)
+      bool isSubscribed) :
+      base(implementation, name, UserDefinedVariableTypeEnum.Integer, value, isSubscribed)
     {
 
     }
@@ -428,26 +428,26 @@ namespace KeyVerification
     {
       add
       {
-        PropertyChangedEventHandler analysisMethod;
-        PropertyChangedEventHandler oldAnalysisMethod = m_ValueChanged;
+        PropertyChangedEventHandler expected;
+        PropertyChangedEventHandler observed = m_ValueChanged;
         do
         {
-          analysisMethod = oldAnalysisMethod; // just for readability
-          PropertyChangedEventHandler analysMny = System.Delegate.Combine(analysisMethod, value) as PropertyChangedEventHandler;
-          oldAnalysisMethod = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_ValueChanged, analysMny, analysisMethod);
-        } while (oldAnalysisMethod != analysisMethod); // ensures we get thread-safety
+          expected = observed; // just for readability
+          PropertyChangedEventHandler updated = System.Delegate.Combine(expected, value) as PropertyChangedEventHandler;
+          observed = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_ValueChanged, updated, expected);
+        } while (observed != expected); // ensures we get thread-safety
       }
 
       remove
       {
-        PropertyChangedEventHandler analysisMethod;
-        PropertyChangedEventHandler oldAnalysisMethod = m_ValueChanged;
+        PropertyChangedEventHandler expected;
+        PropertyChangedEventHandler observed = m_ValueChanged;
         do
         {
-          analysisMethod = oldAnalysisMethod; // just for readability
-          PropertyChangedEventHandler analysMny = System.Delegate.Remove(analysisMethod, value) as PropertyChangedEventHandler;
-          oldAnalysisMethod = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_ValueChanged, analysMny, analysisMethod);
-        } while (oldAnalysisMethod != analysisMethod); // ensures we get thread-safety
+          expected = observed; // just for readability
+          PropertyChangedEventHandler updated = System.Delegate.Remove(expected, value) as PropertyChangedEventHandler;
+          observed = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_ValueChanged, updated, expected);
+        } while (observed != expected); // ensures we get thread-safety
       }
     }
 
@@ -461,8 +461,8 @@ namespace KeyVerification
       }
     }
 
-    public StringVariable(VariableStore implementation, string name, string value, bool isSubscibed) :
-      base(implementation, name, UserDefinedVariableTypeEnum.String, value, isSubscibed)
+    public StringVariable(VariableStore implementation, string name, string value, bool isSubscribed) :
+      base(implementation, name, UserDefinedVariableTypeEnum.String, value, isSubscribed)
     {
     }
   }
@@ -492,26 +492,26 @@ namespace KeyVerification
     {
       add
       {
-        PropertyChangedEventHandler analysisMethod;
-        PropertyChangedEventHandler oldAnalysisMethod = m_ValueChanged;
+        PropertyChangedEventHandler expected;
+        PropertyChangedEventHandler observed = m_ValueChanged;
         do
         {
-          analysisMethod = oldAnalysisMethod; // just for readability
-          PropertyChangedEventHandler analysMny = System.Delegate.Combine(analysisMethod, value) as PropertyChangedEventHandler;
-          oldAnalysisMethod = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_ValueChanged, analysMny, analysisMethod);
-        } while (oldAnalysisMethod != analysisMethod); // ensures we get thread-safety
+          expected = observed; // just for readability
+          PropertyChangedEventHandler updated = System.Delegate.Combine(expected, value) as PropertyChangedEventHandler;
+          observed = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_ValueChanged, updated, expected);
+        } while (observed != expected); // ensures we get thread-safety
       }
 
       remove
       {
-        PropertyChangedEventHandler analysisMethod;
-        PropertyChangedEventHandler oldAnalysisMethod = m_ValueChanged;
+        PropertyChangedEventHandler expected;
+        PropertyChangedEventHandler observed = m_ValueChanged;
         do
         {
-          analysisMethod = oldAnalysisMethod; // just for readability
-          PropertyChangedEventHandler analysMny = System.Delegate.Remove(analysisMethod, value) as PropertyChangedEventHandler;
-          oldAnalysisMethod = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_ValueChanged, analysMny, analysisMethod);
-        } while (oldAnalysisMethod != analysisMethod); // ensures we get thread-safety
+          expected = observed; // just for readability
+          PropertyChangedEventHandler updated = System.Delegate.Remove(expected, value) as PropertyChangedEventHandler;
+          observed = System.Threading.Interlocked.CompareExchange<PropertyChangedEventHandler>(ref m_ValueChanged, updated, expected);
+        } while (observed != expected); // ensures we get thread-safety
       }
     }
 
@@ -528,8 +528,8 @@ namespace KeyVerification
     public EnumVariable(
       VariableStore implementation, 
       string name, string value, 
-      bool isSubscibed) :
-      base(implementation, name, UserDefinedVariableTypeEnum.Enum, value, isSubscibed)
+      bool isSubscribed) :
+      base(implementation, name, UserDefinedVariableTypeEnum.Enum, value, isSubscribed)
     {
     }
   }
@@ -610,8 +610,8 @@ namespace KeyVerification
       CountDirectionEnum countDirection,
       bool isRunning,
       string value,
-      bool isSubscibed) :
-      base(implementation, name, UserDefinedVariableTypeEnum.Timer, value, isSubscibed)
+      bool isSubscribed) :
+      base(implementation, name, UserDefinedVariableTypeEnum.Timer, value, isSubscribed)
     {
       m_countDirection = countDirection;
       m_isRunning = isRunning;
