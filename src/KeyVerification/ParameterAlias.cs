@@ -6,12 +6,12 @@ using LordaLor;
 
 namespace KeyVerification {
 	/// <summary>
-	/// Maps manikin parameter names to the aliases read from the embedded alias configuration.
+	/// Maps manikin parameter names to their descriptions, read from the embedded alias configuration.
 	/// </summary>
 	class StringTable {
 		private Dictionary<string, string> paramAliasesDict,
 			paramAliasesReversed;
-		private Dictionary<string, string> aliasesDict
+		private Dictionary<string, string> descriptionsDict
 			= new Dictionary<string, string>();
 		public StringTable(Dictionary<string, string> paramAliasesDict) {
 			this.paramAliasesDict = paramAliasesDict;
@@ -41,13 +41,13 @@ namespace KeyVerification {
 					out ordinaryParamName)) {
 					ordinaryParamName = ordinaryParamNameAttribute.Value;
 				}
-				this.aliasesDict.Add(ordinaryParamName, value.Value);
+				this.descriptionsDict.Add(ordinaryParamName, value.Value);
 			}
 		}
 		public string Lookup(string param) {
-			string aliasParam;
-			this.aliasesDict.TryGetValue(param, out aliasParam);
-			return aliasParam;
+			string description;
+			this.descriptionsDict.TryGetValue(param, out description);
+			return description;
 		}
 	}
 	internal class ParameterAliasConstants {
