@@ -121,33 +121,33 @@ namespace LordaLor
 
     public static string TranslateFeedback(SessionLog.InstructorFeedbackType item)
     {
-      string retVal_str = Translate(item.Feedback.Value);
+      string text = Translate(item.Feedback.Value);
       if (item.Arguments != null)
       {
-        foreach (SessionLog.NameValueType i_Dat in item.Arguments)
+        foreach (SessionLog.NameValueType argument in item.Arguments)
         {
-          string new_Key = "%" + i_Dat.Name + "%";
-          string new_Val = Translate(i_Dat.Value);
-          retVal_str = retVal_str.Replace(new_Key, new_Val);
+          string placeholder = "%" + argument.Name + "%";
+          string replacement = Translate(argument.Value);
+          text = text.Replace(placeholder, replacement);
         }
       }
-      return retVal_str;
+      return text;
     }
 
 
     public static string TranslateComment(SessionLog.CommentType item)
     {
-      string retVal_str = Translate(item.Message.Value);
+      string text = Translate(item.Message.Value);
       if (item.Arguments != null)
       {
-        foreach (SessionLog.NameValueType i_Dat in item.Arguments)
+        foreach (SessionLog.NameValueType argument in item.Arguments)
         {
-          string new_Key = "%" + i_Dat.Name + "%";
-          string new_Val = Translate(i_Dat.Value);
-          retVal_str = retVal_str.Replace(new_Key, new_Val);
+          string placeholder = "%" + argument.Name + "%";
+          string replacement = Translate(argument.Value);
+          text = text.Replace(placeholder, replacement);
         }
       }
-      return retVal_str;
+      return text;
     }
 
     public static string TranslateDrug(SessionLog.DrugEventType drug)
@@ -168,7 +168,7 @@ namespace LordaLor
           dose = drug.Dose_ISO.ToString();
         }
       }
-      return TranslateFormattedDrug(drug.DrugId, drug.RouteEnumId, dose.ToString(), drug.ConcentrationAndUnit, drug.StartedSpecified, drug.Started, drug.CapTotalSeconds);
+      return TranslateFormattedDrug(drug.DrugId, drug.RouteEnumId, dose, drug.ConcentrationAndUnit, drug.StartedSpecified, drug.Started, drug.CapTotalSeconds);
     }
   }
 }
