@@ -1,4 +1,4 @@
-// Stand-in simulator, part 3: trends, handlers, the baseboard and client windows, kept as the simulator's state.
+// Stand-in simulator: its trends, handlers, baseboard and client windows, kept as the simulator's state.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

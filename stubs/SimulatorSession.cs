@@ -1,4 +1,4 @@
-// Stand-in simulator, part 2: the session (scenario, profile, events, session log, event view, user defined variables).
+// Stand-in simulator: its session (scenario, profile, events, session log, event view, user defined variables).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
