@@ -185,7 +185,7 @@ namespace KeyVerification
                 List<string> ids = new List<string>();
                 foreach (string evId in eventIdList)
                 {
-                    ids.Add(SimulatorEvent.DecodeEventId(evId));
+                    ids.Add(SimulatorEvent.CompressEventId(evId));
                 }
 
                 NetRpcLib.EventInfo[] ev_infos = NetClientManager.sGet().getEventInfos(ids.ToArray());
@@ -1151,7 +1151,7 @@ namespace KeyVerification
             NetClientManager.sGet().BaseboardSetReadTimeout(timeout);
         }
 
-        private static NetRpcLib.Wcf.SetWindowPropertyEnum convert_to_type(LordaLor.SetWindowPropertyEnum input)
+        private static NetRpcLib.Wcf.SetWindowPropertyEnum toWcfWindowProperty(LordaLor.SetWindowPropertyEnum input)
         {
             switch (input)
             {
@@ -1198,7 +1198,7 @@ namespace KeyVerification
         /// <param name="selected">Selected property to set (requires visibility)</param>
         public void ModifyWindowProperties(string clientID, string windowID, LordaLor.SetWindowPropertyEnum visible, LordaLor.SetWindowPropertyEnum floating, LordaLor.SetWindowPropertyEnum active, LordaLor.SetWindowPropertyEnum enabled, LordaLor.SetWindowPropertyEnum selected)
         {
-            NetClientManager.sGet().ModifyWindowProperties(clientID, windowID, convert_to_type(visible), convert_to_type(floating), convert_to_type(active), convert_to_type(enabled), convert_to_type(selected));
+            NetClientManager.sGet().ModifyWindowProperties(clientID, windowID, toWcfWindowProperty(visible), toWcfWindowProperty(floating), toWcfWindowProperty(active), toWcfWindowProperty(enabled), toWcfWindowProperty(selected));
         }
 
         /// <summary>

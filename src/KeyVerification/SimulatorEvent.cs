@@ -52,7 +52,7 @@ namespace KeyVerification
         public SimulatorEvent(NetRpcLib.EventInfo info)
         {
             count = info.count;
-            eventId = EncodeEventId(info.eventId);
+            eventId = DecompressEventId(info.eventId);
             foundInScenario = info.foundInScenario;
             canBeTriggeredBySensor = info.hasSensorOnManikin;
 
@@ -66,7 +66,7 @@ namespace KeyVerification
             info.values.CopyTo(values, 0);
         }
 
-        internal static string DecodeEventId(string id)
+        internal static string CompressEventId(string id)
         {
             if (id.StartsWith(Literals.eN()))
                 return Literals.en() + id.Substring(Literals.eN().Length);
@@ -74,7 +74,7 @@ namespace KeyVerification
             return id;
         }
 
-        internal static string EncodeEventId(string id)
+        internal static string DecompressEventId(string id)
         {
             if (id.Length > 0 && id[0] == MarkerChar)
                 return Literals.eN() + id.Substring(1);
