@@ -1032,11 +1032,11 @@ namespace KeyVerification
                 data_relay.Destination = data.mDestination;
                 data_relay.Message = data.mMessage;
                 data_relay.Parameters = data.mParameters;
-                data_relay.Priority = (ExceptionDataPriorityType)Enum.Parse(typeof(ExceptionDataPriorityType), ((int)data.mPriority).ToString());
+                data_relay.Priority = (ExceptionDataPriorityType)(int)data.mPriority;
                 data_relay.Source = data.mSource;
                 data_relay.StackTrace = data.mStackTrace;
                 data_relay.TargetSite = data.mTargetSite;
-                data_relay.Type = (ExceptionDataType)Enum.Parse(typeof(ExceptionDataType), ((int)data.mType).ToString());
+                data_relay.Type = (ExceptionDataType)(int)data.mType;
                 ExceptionReceived(data_relay);
             }
             return 0;

@@ -12,10 +12,10 @@ namespace LordaLor
         /// </summary>
         public ProtectedFile()
         {
-            RijndaelManaged rijndeal = new RijndaelManaged();
-            rijndeal.IV = new byte[16]; // IV placeholder
-            rijndeal.Key = new byte[32]; // Key placeholder
-            this.algorithm = rijndeal;
+            RijndaelManaged rijndael = new RijndaelManaged();
+            rijndael.IV = new byte[16]; // IV placeholder
+            rijndael.Key = new byte[32]; // Key placeholder
+            this.algorithm = rijndael;
         }
 
         private SymmetricAlgorithm algorithm;
