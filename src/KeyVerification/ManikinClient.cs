@@ -570,13 +570,13 @@ namespace KeyVerification
             {
                 try
                 {
-                    var x = ParameterMaker.sGet().createServerMirrorParameter(scenarioClientName, PropertyNames.Literals.fa(), NetParamLibCS.ParameterType.VARIABLE) as ParameterVariableEnum;
-                    if (x == null)
+                    var variableList = ParameterMaker.sGet().createServerMirrorParameter(scenarioClientName, PropertyNames.Literals.fa(), NetParamLibCS.ParameterType.VARIABLE) as ParameterVariableEnum;
+                    if (variableList == null)
                     {
                         throw new ManikinException(StringResources.ModelVariableListUnavailable());
                     }
-                    m_constructedParameters.Add(PropertyNames.Literals.fa(), x);
-                    List<string> initializeModelParameterList = new List<string>(x.GetEnumNames());
+                    m_constructedParameters.Add(PropertyNames.Literals.fa(), variableList);
+                    List<string> initializeModelParameterList = new List<string>(variableList.GetEnumNames());
                     initializeModelParameterList.Remove(PropertyNames.Literals.fa());
                     m_modelVariableNames = initializeModelParameterList;
                 }
