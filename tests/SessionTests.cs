@@ -115,10 +115,10 @@ namespace Tests
             Assert.Contains(manikin.GetUserDefinedVariables(), v => v.Name == "v" && v.Type == UserDefinedVariableTypeEnum.String);
             List<string> changes = new List<string>();
             added.ValueChanged += (sender, e) => changes.Add(added.Value);
-            added.Value = "a;b";
-            Assert.Equal("a;b", added.Value);
+            added.Value = "a;b;c";
+            Assert.Equal("a;b;c", added.Value);
             Tools.CreateManikin().AddUserDefinedVariable("v", "from another client");
-            Assert.Equal(new[] { "a;b", "from another client" }, changes.ToArray());
+            Assert.Equal(new[] { "a;b;c", "from another client" }, changes.ToArray());
 
             IUserDefinedVariableInteger score = (IUserDefinedVariableInteger)variables.Single(v => v.Name == "Score");
             score.Value = 4;

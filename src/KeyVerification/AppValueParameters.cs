@@ -376,7 +376,7 @@ namespace KeyVerification
                 {
                     return;
                 }
-                if (entries == null || entries.Count == 0)
+                if (entries == null)
                 {
                     return;
                 }
@@ -430,8 +430,11 @@ namespace KeyVerification
 
         public bool TryDecrypt(string encrypted, out string decrypted)
         {
-            System.IO.StreamReader reader = new System.IO.StreamReader(new System.Security.Cryptography.CryptoStream(new System.IO.MemoryStream(System.Convert.FromBase64String(encrypted)), algorithm.CreateDecryptor(), System.Security.Cryptography.CryptoStreamMode.Read), System.Text.Encoding.Unicode);
-            decrypted = reader.ReadToEnd();
+            using (System.Security.Cryptography.ICryptoTransform decryptor = algorithm.CreateDecryptor())
+            using (System.IO.StreamReader reader = new System.IO.StreamReader(new System.Security.Cryptography.CryptoStream(new System.IO.MemoryStream(System.Convert.FromBase64String(encrypted)), decryptor, System.Security.Cryptography.CryptoStreamMode.Read), System.Text.Encoding.Unicode))
+            {
+                decrypted = reader.ReadToEnd();
+            }
             return true;
         }
     }

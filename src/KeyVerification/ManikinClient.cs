@@ -1905,6 +1905,7 @@ namespace KeyVerification
         }
 
         private bool m_dllVersionChecked;
+        private bool m_dllRecentEnough;
 
         /// <summary>
         /// Checks once whether the client library is recent enough.
@@ -1913,14 +1914,14 @@ namespace KeyVerification
         {
             if (m_dllVersionChecked)
             {
-                return true;
+                return m_dllRecentEnough;
             }
             m_dllVersionChecked = true;
             if (FileVersionInfo.GetVersionInfo(typeof(NetDataLib.AliveData).Assembly.Location).FileMajorPart < 10)
             {
                 return false;
             }
-            return true;
+            return m_dllRecentEnough = true;
         }
 
         private void newerDllRequired()

@@ -355,6 +355,7 @@ namespace KeyVerification
             }
             catch (Exception)
             {
+                throw;
             }
         }
 

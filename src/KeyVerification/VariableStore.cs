@@ -62,6 +62,10 @@ namespace KeyVerification
       {
         if (part.EndsWith(PropertyNames.Literals.dH()))
         {
+          if (current != PropertyNames.Literals.B())
+          {
+            current += PropertyNames.Literals.dh();
+          }
           current += part;
         }
         else

@@ -632,6 +632,7 @@ namespace LordaLor
       }
       catch (Exception)
       {
+        throw;
       }
 
     }

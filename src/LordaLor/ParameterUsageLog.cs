@@ -114,7 +114,7 @@ namespace LordaLor
                 if (!used)
                     return;
 
-                if (this.parameterList == null || this.parameterList.Count == 0)
+                if (this.parameterList == null)
                     return;
 
                 Save(fileName, parameterList);

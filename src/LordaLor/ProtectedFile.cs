@@ -23,8 +23,11 @@ namespace LordaLor
 
         public bool DecryptData(string encoded, out string decoded)
         {
-            StreamReader result = new StreamReader(new CryptoStream(new MemoryStream(Convert.FromBase64String(encoded)), algorithm.CreateDecryptor(), CryptoStreamMode.Read), Encoding.Unicode);
-            decoded = result.ReadToEnd();
+            using (ICryptoTransform decryptor = algorithm.CreateDecryptor())
+            using (StreamReader result = new StreamReader(new CryptoStream(new MemoryStream(Convert.FromBase64String(encoded)), decryptor, CryptoStreamMode.Read), Encoding.Unicode))
+            {
+                decoded = result.ReadToEnd();
+            }
             return true;
         }
         #endregion
